@@ -1,0 +1,77 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using PaperBall;
+
+namespace PaperBallPhone
+{
+    public partial class FieldCamera : UserControl
+    {
+        Phyisic _ph = new Phyisic();
+        Canvas _a = new Canvas();
+        /// <summary>
+        /// Starts at CY as read when this control is built.
+        /// </summary>
+        Int32 cam = Globals.CY;
+        public FieldCamera()
+        {
+            InitializeComponent(); 
+        }
+        public FieldCamera(Phyisic ph, Player ball)
+        {
+            InitializeComponent();
+            _ph = ph;
+
+            LayoutRoot.Children.Add(_a);
+
+            CompositionTarget.Rendering += new EventHandler(c);
+            this.MouseMove += new MouseEventHandler(g);
+
+            foreach (Player p in _ph)
+            {
+                // Arrows live in the _a canvas, so their ZIndex orders them only among themselves.
+                if (p.IsHomeTeam) _a.Children.Add(new ArrowUI(p, this));
+                    switch (p.UI)
+                {
+
+                    case 0:
+                        LayoutRoot.Children.Add(new FBPlayerUI(p, this));
+                        break;
+                    // UI code 24 selects the quarterback visual. Every other code gets the
+                    // standard player.
+                    case 24:
+                        LayoutRoot.Children.Add(new QuarterBackUI(p, this));
+                        break;
+                    default:
+                        LayoutRoot.Children.Add(new FBPlayerUI(p, this));
+                        break;
+                }
+              
+                
+            }
+            LayoutRoot.Children.Add(new BallUI(ball));
+        }
+        void c(object s, EventArgs e)
+        {
+            // Eases toward CY by 5 per frame. For example, a gap of 100 closes in 20 frames.
+            if (cam < Globals.CY) cam += 5;
+            if (cam > Globals.CY) cam -= 5;
+
+            // Both steps can run in one frame; the snap stops a remaining gap under 5 from going
+            // back and forth.
+            if (Math.Abs(cam - Globals.CY) < 5) cam = Globals.CY;
+
+            // Shifts the field so that X = cam appears 400 px from the left edge.
+            SetValue(Canvas.LeftProperty, - cam + 400);
+        }
+        void g(object s, MouseEventArgs e)
+        {
+            // Outside EM, moving over the field sets the angle of the first player only.
+            if (_ph.Count > 0 && !Globals.EM)
+                _ph[0].A = Phyisic.FA(_ph[0].P, e.GetPosition(this));
+        }
+    }
+}

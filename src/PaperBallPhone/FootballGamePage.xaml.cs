@@ -1,0 +1,260 @@
+#region
+
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Controls;
+using System.Windows.Media;
+using PaperBall;
+using WindowsPhoneApplication3;
+
+#endregion
+
+namespace PaperBallPhone
+    {
+    public partial class FootballGamePage
+        {
+        int _poH;
+        int _poA;
+        Play _pl1;
+        Play _pl2;
+        bool isP;
+
+        public FootballGamePage()
+            {
+            InitializeComponent();
+            // The playbook starts with one copy of the default formation, so the opponent has a
+            // play to draw before the player has run any.
+            _playBook.Add(Play.DefaultPlay.CopyPlay(0, true));
+            // Each tick removes one child from the timer control, so 28 ticks of 10 seconds give a
+            // game of about 4 minutes 40 seconds.
+            _dt.Interval = TimeSpan.FromSeconds(10);
+            _dt.Tick += (s, e) =>
+                {
+                    if (_secL > 0)
+                        {
+                        ucTimer.LayoutRoot.Children.RemoveAt(_secL);
+                        }
+                    _secL--;
+                };
+            _dt.Start();
+            LayoutRoot.Children.Add(_phC);
+            _phC
+                .Children
+                .Add(new FieldCamera(_ph, _ball));
+
+            PlS("Ready! Set! Go!");
+
+            CompositionTarget.Rendering += (CTR);
+            }
+
+
+        void PlS(string s)
+            {
+            // Yards gained since the last first down, at 10 pixels per yard; the sign flips when
+            // the away side has the ball, since it drives toward lower X.
+            int ySp = (int) (_lFromDown - Globals.CY)/10;
+            if (!_posH)
+                {
+                ySp *= -1;
+                }
+
+            var referee = new Referee
+                {
+                    Text = s + "\nDown " + _d + "\n" + (ySp + 10) + " yards to go" + "\nGreen " + _poH + "\nPurple "
+                           + _poA
+                };
+            // When the referee message is tapped, a new play is set up, or the start page is shown
+            // once the clock has run out.
+            referee.Clicked += sMLBD;
+            LayoutRoot.Children.Add(referee);
+            }
+
+        void sMLBD(object s, EventArgs e)
+            {
+            if (_secL < 1)
+                {
+                Globals.SwitchPage(new StartPage());
+                }
+            else
+                {
+                SU();
+                }
+            }
+
+
+        void SU()
+            {
+            var runPlay = new MessageBoxPurple
+                {
+                    Text = "Run Play"
+                };
+            runPlay.Clicked += pMLBD;
+            canvasRunPlayPlaceHolder.Children.Add(runPlay);
+            Globals.EM = true;
+            // Marks a play as pending so the rendering handler checks the result once editing
+            // ends.
+            isP = true;
+            _pl1 = _cleanPlay.CopyPlay(Globals.CY, true);
+            // The opponent lines up 90 pixels past the line of scrimmage, mirrored, using a random
+            // play from the playbook.
+            _pl2 = _playBook.GRP().CopyPlay(Globals.CY + 90, false);
+            _ph = new Phyisic();
+            _ph.AddRange(_pl1);
+            _ph.AddRange(_pl2);
+
+            // The ball carrier is the first player of whichever side has possession; _pC always
+            // tracks the opponent's first player.
+            _ball = _posH ? _pl1[0] : _pl2[0];
+            _pC = _pl2[0];
+
+            _phC.Children.Clear();
+            _phC.Children.Add(new FieldCamera(_ph, _ball));
+            }
+
+
+        void pMLBD(object s, EventArgs e)
+            {
+            // The play is stored relative to the line of scrimmage so it can be placed again at
+            // any field position.
+            _cleanPlay = _pl1.CopyPlay(-Globals.CY, true);
+            // Each play the player runs is added to the playbook, which is how the opponent learns
+            // the player's plays.
+            _playBook.Add(_cleanPlay.CopyPlay(0, true));
+            Globals.EM = false;
+
+            // Both lead players get 30% more force, so the carriers move faster than the rest.
+            _pl2[0].F *= 1.3;
+            _pl1[0].F *= 1.3;
+            }
+
+        void CTR(object s, EventArgs e)
+            {
+            // Collisions are resolved every frame, but drive forces are applied only after editing
+            // ends and a play is pending.
+            _ph.J();
+            if (!Globals.EM && isP)
+                {
+                _ph.DF();
+                Globals.CY = (int) _ball.P.X;
+                isP = false;
+                // A touchdown is scored past X 1350 going toward higher X, or below X 150 going
+                // the other way.
+                if (_posH && Globals.CY > 1350
+                    || !_posH && Globals.CY < 150)
+                    {
+                    TD();
+                    }
+                else if (_ball.P.Y < 100 || _ball.P.Y > 500 || IsT())
+                    {
+                    int ySp = (int) (Globals.CY - _lFromDown)/10;
+                    if (!_posH)
+                        {
+                        ySp *= -1;
+                        }
+                    // More than 10 yards, which is over 100 pixels, is needed for a first down;
+                    // exactly 10 is not enough.
+                    if (ySp > 10)
+                        {
+                        FD();
+                        }
+                    else
+                        {
+                        _d++;
+                        // A fifth down turns the ball over at the spot.
+                        if (_d > 4)
+                            {
+                            TO();
+                            }
+                        else
+                            {
+                            PlS("Down!");
+                            }
+                        }
+                    // The result appears only when a play ends and the clock has run out; a tie
+                    // counts as a loss.
+                    if (_secL < 1)
+                        {
+                        string Wm = _poH > _poA
+                                        ? "You Win"
+                                        : "You Lose";
+                        LayoutRoot.Children.Add(new MessageYellow {Text = Wm});
+                        }
+                    }
+                else
+                    {
+                    // Otherwise the play continues into the next frame.
+                    isP = true;
+                    }
+                }
+
+            // Briefly yields the UI thread on every rendered frame.
+            Thread.Sleep(1);
+            }
+
+        void TD()
+            {
+            if (_posH)
+                {
+                _poH += 7;
+                }
+            else
+                {
+                _poA += 7;
+                }
+            // After a score the ball is placed at X 800 and the other side takes possession.
+            Globals.CY = 800;
+            _lFromDown = Globals.CY;
+            _posH = !_posH;
+            _lFromDown = Globals.CY;
+            _d = 1;
+            PlS("Touch Down!");
+            }
+
+        void TO()
+            {
+            _posH = !_posH;
+            _lFromDown = Globals.CY;
+            _d = 1;
+            PlS("Turn Over");
+            }
+
+        void FD()
+            {
+            _lFromDown = Globals.CY;
+            _d = 1;
+            PlS("First Down!");
+            }
+
+        public bool IsT()
+            {
+            // Tackle test: any opposing player overlapping the ball carrier.
+            foreach (Player p in _ph.Where(p => p.IsHomeTeam != _ball.IsHomeTeam)
+                .Where(p => _ph.IsH(_ball, p)))
+                {
+                return true;
+                }
+
+            return false;
+            }
+
+        #region Variables
+
+        double _lFromDown = 900;
+        int _d = 1;
+        PlayBook _playBook = new PlayBook();
+        Play _cleanPlay = Play.DefaultPlay.CopyPlay(0, true);
+        readonly Canvas _phC = new Canvas();
+        int _secL = 28;
+        bool _posH = true;
+        Phyisic _ph = new Phyisic();
+
+        Player _ball = new Player();
+        Player _pC = new Player();
+
+        readonly System.Windows.Threading.DispatcherTimer _dt =
+            new System.Windows.Threading.DispatcherTimer();
+
+        #endregion
+        }
+    }
