@@ -162,9 +162,8 @@ namespace PaperBall
         public Play GRP()
             {
             var lv = new Random();
-            // Next(Count - 1) never returns the last index, so the newest play is never chosen;
-            // with a single play it returns index 0.
-            return this[lv.Next(Count - 1)];
+            // Any play of the playbook can be chosen, the newest included.
+            return this[lv.Next(Count)];
             }
         }
 

@@ -152,9 +152,8 @@ namespace PaperBallPhone
                         {
                         ySp *= -1;
                         }
-                    // More than 10 yards, which is over 100 pixels, is needed for a first down;
-                    // exactly 10 is not enough.
-                    if (ySp > 10)
+                    // 10 yards or more, which is 100 pixels or more, is a first down.
+                    if (ySp >= 10)
                         {
                         FD();
                         }
