@@ -122,7 +122,8 @@ namespace StandInPhone
         void Back()
         {
             var e = new CancelEventArgs();
-            Guard(() => ((((PhoneApplicationFrame)Application.Current.RootVisual).Content) as PhoneApplicationPage)?.PressBack(e));
+            var page = ((PhoneApplicationFrame)Application.Current.RootVisual).Content as PhoneApplicationPage;
+            Guard(() => page?.PressBack(e));
             if (e.Cancel) return;
             Closed = true;
             output.WriteLine("the app has closed");
