@@ -58,7 +58,7 @@ namespace StandInPhone
             if (words.Length == 0) return;
             switch (words[0])
             {
-                case "show": Show(Application.Current.RootVisual, 0); break;
+                case "show": Show(); break;
                 case "tap":
                 case "drag": Touch(words); break;
                 case "frames":
@@ -73,14 +73,14 @@ namespace StandInPhone
         // The visual tree from the root visual, in tree order.
         public IEnumerable<UIElement> Screen()
         {
-            var stack = new Stack<UIElement>();
-            stack.Push(Application.Current.RootVisual);
-            while (stack.Count > 0)
-            {
-                var e = stack.Pop();
-                yield return e;
-                foreach (var child in e.VisualChildren.Reverse()) stack.Push(child);
-            }
+            return Walk(Application.Current.RootVisual, 0).Select(e => e.Element);
+        }
+
+        static IEnumerable<(UIElement Element, int Depth)> Walk(UIElement element, int depth)
+        {
+            yield return (element, depth);
+            foreach (var child in element.VisualChildren)
+                foreach (var below in Walk(child, depth + 1)) yield return below;
         }
 
         public UIElement Find(string target, int n = 1)
@@ -144,17 +144,19 @@ namespace StandInPhone
             }
         }
 
-        void Show(UIElement element, int depth)
+        void Show()
         {
-            var line = new StringBuilder(new string(' ', 2 * depth)).Append(element.GetType().Name);
-            if (element is FrameworkElement named && named.Name != null) line.Append(' ').Append(named.Name);
-            string text = (element as TextBlock)?.Text ?? (element as TextBox)?.Text;
-            if (text != null) line.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
-            if (element.GetValue(Canvas.LeftProperty) is double left) line.Append(" left=").Append(Format(left));
-            if (element.GetValue(Canvas.TopProperty) is double top) line.Append(" top=").Append(Format(top));
-            if (element.RenderTransform is RotateTransform turn) line.Append(" angle=").Append(Format(turn.Angle));
-            output.WriteLine(line);
-            foreach (var child in element.VisualChildren) Show(child, depth + 1);
+            foreach (var (element, depth) in Walk(Application.Current.RootVisual, 0))
+            {
+                var line = new StringBuilder(new string(' ', 2 * depth)).Append(element.GetType().Name);
+                if (element is FrameworkElement named && named.Name != null) line.Append(' ').Append(named.Name);
+                string text = (element as TextBlock)?.Text ?? (element as TextBox)?.Text;
+                if (text != null) line.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+                if (element.GetValue(Canvas.LeftProperty) is double left) line.Append(" left=").Append(Format(left));
+                if (element.GetValue(Canvas.TopProperty) is double top) line.Append(" top=").Append(Format(top));
+                if (element.RenderTransform is RotateTransform turn) line.Append(" angle=").Append(Format(turn.Angle));
+                output.WriteLine(line);
+            }
         }
 
         static string Format(double value) => value.ToString("0.#", CultureInfo.InvariantCulture);
