@@ -19,8 +19,10 @@ namespace PaperBallPhone
         {
             P = p;
             PC = pa;
-            // Every instance built this way repositions itself on every rendered frame.
-            CompositionTarget.Rendering += new EventHandler((s, e) => { UpdateUI(); });
+            // Every instance built this way repositions itself on every rendered frame until it leaves the screen.
+            EventHandler u = new EventHandler((s, e) => { UpdateUI(); });
+            CompositionTarget.Rendering += u;
+            Unloaded += (s, e) => CompositionTarget.Rendering -= u;
         }
         /// <summary>
         /// This form leaves P null and never subscribes UpdateUI.

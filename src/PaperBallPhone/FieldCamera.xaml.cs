@@ -28,6 +28,7 @@ namespace PaperBallPhone
             LayoutRoot.Children.Add(_a);
 
             CompositionTarget.Rendering += new EventHandler(c);
+            Unloaded += (s, e) => CompositionTarget.Rendering -= c;
             this.MouseMove += new MouseEventHandler(g);
 
             foreach (Player p in _ph)
@@ -65,7 +66,7 @@ namespace PaperBallPhone
             if (Math.Abs(cam - Globals.CY) < 5) cam = Globals.CY;
 
             // Shifts the field so that X = cam appears 400 px from the left edge.
-            SetValue(Canvas.LeftProperty, - cam + 400);
+            SetValue(Canvas.LeftProperty, (double) (- cam + 400));
         }
         void g(object s, MouseEventArgs e)
         {

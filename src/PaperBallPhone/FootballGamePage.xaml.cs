@@ -46,6 +46,12 @@ namespace PaperBallPhone
             PlS("Ready! Set! Go!");
 
             CompositionTarget.Rendering += (CTR);
+            // Leaving the page, by the referee or the Back key, stops its frames and its clock.
+            Unloaded += (s, e) =>
+                {
+                    CompositionTarget.Rendering -= CTR;
+                    _dt.Stop();
+                };
             }
 
 

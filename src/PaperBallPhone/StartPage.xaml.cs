@@ -35,12 +35,14 @@ namespace PaperBallPhone
             ph.AddRange(Play.DefaultPlay.CopyPlay(80, true));
             ph.AddRange(Play.DefaultPlay.CopyPlay(1400, false));
             PlayBoard.Children.Add(new FieldCamera(ph, new Player()));
-            // This handler is never removed, so it keeps stepping the demo after the page is left.
-            CompositionTarget.Rendering += ((s, ea) =>
+            // The demo steps until the page is left.
+            EventHandler demo = (s, ea) =>
                 {
                     ph.J();
                     ph.DF();
-                });
+                };
+            CompositionTarget.Rendering += demo;
+            Unloaded += (s, ea) => CompositionTarget.Rendering -= demo;
             }
 
         private void MessageBoxPurple_Clicked(object sender, EventArgs e)

@@ -70,7 +70,10 @@ namespace System.Windows.Controls
 
         void Leave(UIElement item)
         {
-            if (item is FrameworkElement element && element.Parent == owner) element.Parent = null;
+            if (!(item is FrameworkElement element) || element.Parent != owner) return;
+            bool live = element.Live();
+            element.Parent = null;
+            if (live) element.RaiseUnloaded();
         }
     }
 

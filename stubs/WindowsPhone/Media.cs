@@ -106,6 +106,8 @@ namespace System.Windows.Threading
             if (!started.Contains(this)) started.Add(this);
         }
 
+        public void Stop() { started.Remove(this); }
+
         internal static void Frame()
         {
             frames++;

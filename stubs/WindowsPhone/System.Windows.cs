@@ -1,7 +1,6 @@
 // Stand-in for the phone's Silverlight runtime (System.Windows), which can't be had here: an object
 // model with only the members that the app calls. It draws nothing.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Controls;
@@ -40,10 +39,11 @@ namespace System.Windows
     {
         readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();
 
-        // The value is converted to the property's type, as the runtime does (an int for a double).
+        // A value of another type than the property's (an int for a double) throws, as the runtime does.
         public void SetValue(DependencyProperty dp, object value)
         {
-            values[dp] = Convert.ChangeType(value, dp.Type, CultureInfo.InvariantCulture);
+            if (!dp.Type.IsInstanceOfType(value)) throw new ArgumentException("Value does not fall within the expected range.");
+            values[dp] = value;
         }
 
         // Null where the value was never set.
@@ -96,6 +96,7 @@ namespace System.Windows
         public string Name { get; set; }
         public DependencyObject Parent { get; internal set; }
         public event RoutedEventHandler Loaded;
+        public event RoutedEventHandler Unloaded;
 
         public object FindName(string name)
         {
@@ -110,13 +111,26 @@ namespace System.Windows
             Loaded?.Invoke(this, new RoutedEventArgs());
         }
 
+        internal void RaiseUnloaded()
+        {
+            foreach (var child in new List<UIElement>(VisualChildren))
+                (child as FrameworkElement)?.RaiseUnloaded();
+            Unloaded?.Invoke(this, new RoutedEventArgs());
+        }
+
+        // In the tree under the root visual.
+        internal bool Live()
+        {
+            FrameworkElement top = this;
+            while (top.Parent is FrameworkElement parent) top = parent;
+            return Application.Current != null && Application.Current.RootVisual == top;
+        }
+
         internal void Join(UIElement child)
         {
             if (!(child is FrameworkElement element)) return;
             element.Parent = this;
-            FrameworkElement top = this;
-            while (top.Parent is FrameworkElement parent) top = parent;
-            if (Application.Current != null && Application.Current.RootVisual == top) element.RaiseLoaded();
+            if (element.Live()) element.RaiseLoaded();
         }
     }
 

@@ -25,11 +25,16 @@ namespace PaperBall.Tests
         [Fact]
         public void AboutOpensAndItsBoxReturnsToTheStartPage()
         {
+            Player demo = HomeLead;
             Phone.Do("tap txtAbout");
             Assert.Contains("About", Show());
             Phone.Do("tap MessageBoxPurple");
             Assert.NotNull(Find<StartPage>());
             Assert.Null(Find<About>());
+            // The demo of the start page that was left no longer steps.
+            Point at = demo.P;
+            Phone.Do("frames 1");
+            Assert.Equal(at, demo.P);
         }
 
         [Fact]
@@ -134,6 +139,13 @@ namespace PaperBall.Tests
             Phone.Do("back");
             Assert.False(Phone.Closed);
             Assert.NotNull(Find<StartPage>());
+            // A play left running no longer moves the line of scrimmage that the start page set.
+            NewGame();
+            RunPlay();
+            Phone.Do("frames 1");
+            Phone.Do("back");
+            Phone.Do("frames 1");
+            Assert.Equal(900, Globals.CY);
             Phone.Do("back");
             Assert.True(Phone.Closed);
         }
