@@ -73,7 +73,7 @@ namespace System.Windows.Controls
             if (!(item is FrameworkElement element) || element.Parent != owner) return;
             bool live = element.Live();
             element.Parent = null;
-            if (live) element.RaiseUnloaded();
+            if (live) element.Raise(false);
         }
     }
 

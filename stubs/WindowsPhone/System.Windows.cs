@@ -103,19 +103,13 @@ namespace System.Windows
             return Names.TryGetValue(name, out var element) ? element : null;
         }
 
-        // Children first, from a copy, so that what a Loaded handler adds is loaded only once.
-        internal void RaiseLoaded()
+        // Loaded, or else Unloaded, on the children first, from a copy, so that what a Loaded handler
+        // adds is loaded only once.
+        internal void Raise(bool loaded)
         {
             foreach (var child in new List<UIElement>(VisualChildren))
-                (child as FrameworkElement)?.RaiseLoaded();
-            Loaded?.Invoke(this, new RoutedEventArgs());
-        }
-
-        internal void RaiseUnloaded()
-        {
-            foreach (var child in new List<UIElement>(VisualChildren))
-                (child as FrameworkElement)?.RaiseUnloaded();
-            Unloaded?.Invoke(this, new RoutedEventArgs());
+                (child as FrameworkElement)?.Raise(loaded);
+            (loaded ? Loaded : Unloaded)?.Invoke(this, new RoutedEventArgs());
         }
 
         // In the tree under the root visual.
@@ -130,7 +124,7 @@ namespace System.Windows
         {
             if (!(child is FrameworkElement element)) return;
             element.Parent = this;
-            if (element.Live()) element.RaiseLoaded();
+            if (element.Live()) element.Raise(true);
         }
     }
 
@@ -148,7 +142,7 @@ namespace System.Windows
         public UIElement RootVisual
         {
             get { return rootVisual; }
-            set { rootVisual = value; (value as FrameworkElement)?.RaiseLoaded(); }
+            set { rootVisual = value; (value as FrameworkElement)?.Raise(true); }
         }
 
         internal void RaiseUnhandledException(ApplicationUnhandledExceptionEventArgs e)
