@@ -11,8 +11,8 @@ namespace PaperBall
         /// Shared root canvas. Exactly one page is shown at a time, as its first child.
         /// </summary>
         public static Canvas RL = new Canvas();
-        public static Int32 CY = 0;
-        public static bool EM = true;
+        public static Int32 LineOfScrimmage = 0;
+        public static bool EditMode = true;
 
         public static Canvas GetRoot()
         {
@@ -29,10 +29,6 @@ namespace PaperBall
             // Null until the first SwitchPage.
             if (RL.Children.Count == 0) return null;
             return RL.Children[0];
-        }
-        public static System.IO.Stream GST(string f)
-        {
-            return Application.GetResourceStream(new Uri(f, UriKind.Relative)).Stream;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace PaperBall
         static Play()
             {
             DefaultPlay = new Play();
-            using var br = new BinaryReader(Globals.GST("Data/Play"));
+            using var br = new BinaryReader(Helper.GetStream("Data/Play"));
             while (br.PeekChar() != -1)
                 {
                 var player = new Player

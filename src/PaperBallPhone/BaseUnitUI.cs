@@ -44,12 +44,12 @@ namespace PaperBallPhone
 
         public Point R(Point p)
         {
-            // Clamping applies only to home units, and only while EM is set.
-            if (Globals.EM && this.P.IsHomeTeam)
+            // Clamping applies only to home units, and only in edit mode.
+            if (Globals.EditMode && this.P.IsHomeTeam)
             {
-                // The zone is 400 by 400: X from CY-400 to CY, Y from 100 to 500. For example, CY
-                // 800 gives X 400 to 800.
-                Rect r = new Rect(Globals.CY - 400, 100, 400, 400);
+                // The zone is 400 by 400: X from 400 behind the line of scrimmage to the line, Y
+                // from 100 to 500. For example, a line at 800 gives X 400 to 800.
+                Rect r = new Rect(Globals.LineOfScrimmage - 400, 100, 400, 400);
                 if (p.X > r.Right) p.X = r.Right; if (p.X < r.Left) p.X = r.Left;
                 if (p.Y > r.Bottom) p.Y = r.Bottom; if (p.Y < r.Top) p.Y = r.Top;
             }
@@ -58,7 +58,7 @@ namespace PaperBallPhone
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
-            if(Globals.EM && this.P.IsHomeTeam)
+            if(Globals.EditMode && this.P.IsHomeTeam)
             {
                 _isMD = true;
                 // Capture keeps moves arriving even after the finger leaves the control.

@@ -13,9 +13,9 @@ namespace PaperBallPhone
         Phyisic _ph = new Phyisic();
         Canvas _a = new Canvas();
         /// <summary>
-        /// Starts at CY as read when this control is built.
+        /// Starts at the line of scrimmage as read when this control is built.
         /// </summary>
-        Int32 cam = Globals.CY;
+        Int32 cam = Globals.LineOfScrimmage;
         public FieldCamera()
         {
             InitializeComponent(); 
@@ -57,21 +57,22 @@ namespace PaperBallPhone
         }
         void c(object s, EventArgs e)
         {
-            // Eases toward CY by 5 per frame. For example, a gap of 100 closes in 20 frames.
-            if (cam < Globals.CY) cam += 5;
-            if (cam > Globals.CY) cam -= 5;
+            // Eases toward the line of scrimmage by 5 per frame. For example, a gap of 100 closes in
+            // 20 frames.
+            if (cam < Globals.LineOfScrimmage) cam += 5;
+            if (cam > Globals.LineOfScrimmage) cam -= 5;
 
             // Both steps can run in one frame; the snap stops a remaining gap under 5 from going
             // back and forth.
-            if (Math.Abs(cam - Globals.CY) < 5) cam = Globals.CY;
+            if (Math.Abs(cam - Globals.LineOfScrimmage) < 5) cam = Globals.LineOfScrimmage;
 
             // Shifts the field so that X = cam appears 400 px from the left edge.
             SetValue(Canvas.LeftProperty, (double) (- cam + 400));
         }
         void g(object s, MouseEventArgs e)
         {
-            // Outside EM, moving over the field sets the angle of the first player only.
-            if (_ph.Count > 0 && !Globals.EM)
+            // Outside edit mode, moving over the field sets the angle of the first player only.
+            if (_ph.Count > 0 && !Globals.EditMode)
                 _ph[0].A = Phyisic.FA(_ph[0].P, e.GetPosition(this));
         }
     }

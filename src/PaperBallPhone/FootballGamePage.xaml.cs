@@ -59,7 +59,7 @@ namespace PaperBallPhone
             {
             // Yards gained since the last first down, at 10 pixels per yard; the sign flips when
             // the away side has the ball, since it drives toward lower X.
-            int ySp = (int) (_lFromDown - Globals.CY)/10;
+            int ySp = (int) (_lFromDown - Globals.LineOfScrimmage)/10;
             if (!_posH)
                 {
                 ySp *= -1;
@@ -97,14 +97,14 @@ namespace PaperBallPhone
                 };
             runPlay.Clicked += pMLBD;
             canvasRunPlayPlaceHolder.Children.Add(runPlay);
-            Globals.EM = true;
+            Globals.EditMode = true;
             // Marks a play as pending so the rendering handler checks the result once editing
             // ends.
             isP = true;
-            _pl1 = _cleanPlay.CopyPlay(Globals.CY, true);
+            _pl1 = _cleanPlay.CopyPlay(Globals.LineOfScrimmage, true);
             // The opponent lines up 90 pixels past the line of scrimmage, mirrored, using a random
             // play from the playbook.
-            _pl2 = _playBook.GRP().CopyPlay(Globals.CY + 90, false);
+            _pl2 = _playBook.GRP().CopyPlay(Globals.LineOfScrimmage + 90, false);
             _ph = new Phyisic();
             _ph.AddRange(_pl1);
             _ph.AddRange(_pl2);
@@ -123,11 +123,11 @@ namespace PaperBallPhone
             {
             // The play is stored relative to the line of scrimmage so it can be placed again at
             // any field position.
-            _cleanPlay = _pl1.CopyPlay(-Globals.CY, true);
+            _cleanPlay = _pl1.CopyPlay(-Globals.LineOfScrimmage, true);
             // Each play the player runs is added to the playbook, which is how the opponent learns
             // the player's plays.
             _playBook.Add(_cleanPlay.CopyPlay(0, true));
-            Globals.EM = false;
+            Globals.EditMode = false;
 
             // Both lead players get 30% more force, so the carriers move faster than the rest.
             _pl2[0].F *= 1.3;
@@ -139,21 +139,21 @@ namespace PaperBallPhone
             // Collisions are resolved every frame, but drive forces are applied only after editing
             // ends and a play is pending.
             _ph.J();
-            if (!Globals.EM && isP)
+            if (!Globals.EditMode && isP)
                 {
                 _ph.DF();
-                Globals.CY = (int) _ball.P.X;
+                Globals.LineOfScrimmage = (int) _ball.P.X;
                 isP = false;
                 // A touchdown is scored past X 1350 going toward higher X, or below X 150 going
                 // the other way.
-                if (_posH && Globals.CY > 1350
-                    || !_posH && Globals.CY < 150)
+                if (_posH && Globals.LineOfScrimmage > 1350
+                    || !_posH && Globals.LineOfScrimmage < 150)
                     {
                     TD();
                     }
                 else if (_ball.P.Y < 100 || _ball.P.Y > 500 || IsT())
                     {
-                    int ySp = (int) (Globals.CY - _lFromDown)/10;
+                    int ySp = (int) (Globals.LineOfScrimmage - _lFromDown)/10;
                     if (!_posH)
                         {
                         ySp *= -1;
@@ -208,10 +208,10 @@ namespace PaperBallPhone
                 _poA += 7;
                 }
             // After a score the ball is placed at X 800 and the other side takes possession.
-            Globals.CY = 800;
-            _lFromDown = Globals.CY;
+            Globals.LineOfScrimmage = 800;
+            _lFromDown = Globals.LineOfScrimmage;
             _posH = !_posH;
-            _lFromDown = Globals.CY;
+            _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
             PlS("Touch Down!");
             }
@@ -219,14 +219,14 @@ namespace PaperBallPhone
         void TO()
             {
             _posH = !_posH;
-            _lFromDown = Globals.CY;
+            _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
             PlS("Turn Over");
             }
 
         void FD()
             {
-            _lFromDown = Globals.CY;
+            _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
             PlS("First Down!");
             }

@@ -28,8 +28,8 @@ namespace PaperBallPhone
             {
             // Resets the shared line of scrimmage and editing flag, since a finished game can
             // leave them changed.
-            Globals.CY = 900;
-            Globals.EM = false;
+            Globals.LineOfScrimmage = 900;
+            Globals.EditMode = false;
             ph = new Phyisic();
             // Both sides run the default play, 80 and 1400 pixels along X, as a background demo.
             ph.AddRange(Play.DefaultPlay.CopyPlay(80, true));

@@ -53,10 +53,10 @@ namespace PaperBall.Tests
             Phone.Do("tap Referee");
             var players = Phone.Screen().OfType<BaseUnitUI>().Where(u => u is FBPlayerUI || u is QuarterBackUI).Select(u => u.P).ToList();
             Assert.Equal(22, players.Count);
-            Assert.All(players.Where(p => p.IsHomeTeam), p => Assert.True(p.P.X <= Globals.CY));
-            Assert.Equal(Globals.CY + 90 + 150, AwayLead.P.X);
+            Assert.All(players.Where(p => p.IsHomeTeam), p => Assert.True(p.P.X <= Globals.LineOfScrimmage));
+            Assert.Equal(Globals.LineOfScrimmage + 90 + 150, AwayLead.P.X);
             Assert.Equal("Run Play", Find<MessageBoxPurple>().Text);
-            Assert.True(Globals.EM);
+            Assert.True(Globals.EditMode);
         }
 
         [Fact]
@@ -65,7 +65,7 @@ namespace PaperBall.Tests
             NewGame();
             Phone.Do("tap Referee");
             Phone.Do("frames 1");
-            // The field is shown from X 500 (Globals.CY - 400) at the screen's left edge.
+            // The field is shown from X 500 (Globals.LineOfScrimmage - 400) at the screen's left edge.
             Phone.Do("drag FBPlayerUI 1 300 250");
             Assert.Equal(new Point(800, 250), Find<FBPlayerUI>(1).P.P);
             Phone.Do("drag FBPlayerUI 1 600 -50");
@@ -83,14 +83,14 @@ namespace PaperBall.Tests
         {
             NewGame();
             RunPlay();
-            Assert.False(Globals.EM);
+            Assert.False(Globals.EditMode);
             Assert.Null(Find<MessageBoxPurple>());
             Assert.Equal(6 * 1.3, HomeLead.F, 6);
             Assert.Equal(6 * 1.3, AwayLead.F, 6);
             double x = HomeLead.P.X;
             Phone.Do("frames 10");
             Assert.True(HomeLead.P.X > x);
-            Assert.Equal((int)HomeLead.P.X, Globals.CY);
+            Assert.Equal((int)HomeLead.P.X, Globals.LineOfScrimmage);
             Assert.True((double)Find<FieldCamera>().GetValue(Canvas.LeftProperty) > 400 - 900);
         }
 
@@ -145,7 +145,7 @@ namespace PaperBall.Tests
             Phone.Do("frames 1");
             Phone.Do("back");
             Phone.Do("frames 1");
-            Assert.Equal(900, Globals.CY);
+            Assert.Equal(900, Globals.LineOfScrimmage);
             Phone.Do("back");
             Assert.True(Phone.Closed);
         }

@@ -30,7 +30,6 @@ namespace PaperBall.Tests
             Assert.Throws<NullReferenceException>(() => Helper<Player>.GetZipObject("Data/missing.xml", zip));
 
             Assert.Equal(44, Helper.GetStream("Data/Play").Length);
-            Assert.Equal(44, Globals.GST("Data/Play").Length);
         }
 
         [Fact]
@@ -98,7 +97,7 @@ namespace PaperBall.Tests
             Assert.Equal(new Point(500, 500), home.R(new Point(0, 900)));
             var away = Find<FBPlayerUI>(11);
             Assert.Equal(new Point(2000, -50), away.R(new Point(2000, -50)));
-            Globals.EM = false;
+            Globals.EditMode = false;
             Assert.Equal(new Point(2000, -50), home.R(new Point(2000, -50)));
         }
 
@@ -146,7 +145,7 @@ namespace PaperBall.Tests
             RunPlay();
             Assert.StartsWith("Turn Over\nDown 1\n", EndPlayAt(905, 50));
             Phone.Do("tap Referee");
-            Assert.Equal(Globals.CY + 90 + 150, AwayLead.P.X);
+            Assert.Equal(Globals.LineOfScrimmage + 90 + 150, AwayLead.P.X);
         }
 
         [Fact]
@@ -155,7 +154,7 @@ namespace PaperBall.Tests
             NewGame();
             RunPlay();
             Assert.Equal("Touch Down!\nDown 1\n10 yards to go\nGreen 7\nPurple 0", EndPlayAt(1400, 300));
-            Assert.Equal(800, Globals.CY);
+            Assert.Equal(800, Globals.LineOfScrimmage);
         }
     }
 }
