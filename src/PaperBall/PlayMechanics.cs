@@ -36,7 +36,7 @@ namespace PaperBall
                 }
             }
 
-        public Play CopyPlay(double lOS, bool iHT)
+        public Play CopyPlay(double lineOfScrimmage, bool isHomeTeam)
             {
             var play = new Play();
             foreach (Player iPlayer in this)
@@ -48,20 +48,20 @@ namespace PaperBall
                         P = iPlayer.P,
                         A = iPlayer.A,
                         F = iPlayer.F,
-                        IsHomeTeam = iHT
+                        IsHomeTeam = isHomeTeam
                     };
 
                 // The away side is mirrored in X, and its angle becomes 360 minus the original
                 // angle, so it faces the other way.
-                if (!iHT)
+                if (!isHomeTeam)
                     {
                     dPlayer.P.X *= -1;
                     dPlayer.A = 360 - dPlayer.A;
                     }
 
-                // Shifts each player's X by lOS; passing the negated value turns an absolute play
-                // back into a relative one.
-                dPlayer.P.X += lOS;
+                // Shifts each player's X by lineOfScrimmage; passing the negated value turns an
+                // absolute play back into a relative one.
+                dPlayer.P.X += lineOfScrimmage;
 
                 play.Add(dPlayer);
                 }
@@ -74,13 +74,13 @@ namespace PaperBall
     /// The list of players being simulated; velocity builds up during a step and is cleared when it
     /// is applied.
     /// </summary>
-    public class Phyisic : Play
+    public class Physics : Play
         {
-        public Phyisic()
+        public Physics()
             {
             }
 
-        public void U()
+        public void ApplyVelocity()
             {
             foreach (Player i in this)
                 {
@@ -90,52 +90,52 @@ namespace PaperBall
                 }
             }
 
-        public void DF()
+        public void ApplyDriveForces()
             {
             foreach (Player p in this)
                 {
                 // Each player is pushed along its angle by half its force every frame.
-                Point m = ATV(p.A);
+                Point m = AngleToVector(p.A);
                 p.VF.X += m.X*p.F*.5;
                 p.VF.Y += m.Y*p.F*.5;
                 }
-            U();
+            ApplyVelocity();
             }
 
         /// <summary>
         /// Each overlapping pair pushes p1 back by half the overlap; the pair is visited in both
         /// orders, so each player takes half.
         /// </summary>
-        public void J()
+        public void ResolveCollisions()
             {
             foreach (Player p1 in this)
                 {
                 foreach (Player p2 in this)
                     {
-                    if (IsH(p1, p2))
+                    if (IsHit(p1, p2))
                         {
-                        double distBetweenCenters = FD(p1.P, p2.P);
-                        Point MV = ATV(FA(p1.P, p2.P));
+                        double distBetweenCenters = FindDistance(p1.P, p2.P);
+                        Point MV = AngleToVector(FindAngle(p1.P, p2.P));
                         p1.VF.X -= (MV.X*((p1.R + p2.R) - distBetweenCenters))/2;
                         p1.VF.Y -= (MV.Y*((p1.R + p2.R) - distBetweenCenters))/2;
                         }
                     }
                 }
-            U();
+            ApplyVelocity();
             }
 
-        public bool IsH(Player p1, Player p2)
+        public bool IsHit(Player p1, Player p2)
             {
             // A player never collides with itself.
             if (p1 == p2)
                 {
                 return false;
                 }
-            double d = FD(p1.P, p2.P);
-            return ((d) < (p1.R + p2.R));
+            double d = FindDistance(p1.P, p2.P);
+            return d < p1.R + p2.R;
             }
 
-        Point ATV(double a)
+        Point AngleToVector(double a)
             {
             // 0 degrees points up the screen (negative Y) and 90 degrees points toward +X.
             double Ag = (Math.PI*a)/180;
@@ -143,23 +143,23 @@ namespace PaperBall
             }
 
         /// <summary>
-        /// Gives the angle from p1 to p2 in the same convention that ATV reverses.
+        /// Gives the angle from p1 to p2 in the same convention that AngleToVector reverses.
         /// </summary>
-        public static double FA(Point p1, Point p2)
+        public static double FindAngle(Point p1, Point p2)
             {
             return ((Math.Atan2(p2.X - p1.X, -(p2.Y - p1.Y)) * 180.0) / Math.PI);
             }
 
-        double FD(Point p1, Point p2)
+        double FindDistance(Point p1, Point p2)
             {
-            return (((Math.Sqrt((Math.Pow(p2.X - p1.X, 2.0) + Math.Pow(p2.Y - p1.Y, 2))))));
+            return Math.Sqrt(Math.Pow(p2.X - p1.X, 2.0) + Math.Pow(p2.Y - p1.Y, 2));
             }
         }
 
 
     public class PlayBook : List<Play>
         {
-        public Play GRP()
+        public Play GetRandomPlay()
             {
             var lv = new Random();
             // Any play of the playbook can be chosen, the newest included.

@@ -27,7 +27,7 @@ namespace PaperBallPhone
         protected override void MyMM(Point p)
         {
             // Dragging an arrow changes only the angle, never the position.
-            P.A = PaperBall.Phyisic.FA(P.P, p);
+            P.A = Physics.FindAngle(P.P, p);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace PaperBallPhone
 {
     public partial class FieldCamera : UserControl
     {
-        Phyisic _ph = new Phyisic();
+        Physics _ph = new Physics();
         Canvas _a = new Canvas();
         /// <summary>
         /// Starts at the line of scrimmage as read when this control is built.
@@ -20,7 +20,7 @@ namespace PaperBallPhone
         {
             InitializeComponent(); 
         }
-        public FieldCamera(Phyisic ph, Player ball)
+        public FieldCamera(Physics ph, Player ball)
         {
             InitializeComponent();
             _ph = ph;
@@ -73,7 +73,7 @@ namespace PaperBallPhone
         {
             // Outside edit mode, moving over the field sets the angle of the first player only.
             if (_ph.Count > 0 && !Globals.EditMode)
-                _ph[0].A = Phyisic.FA(_ph[0].P, e.GetPosition(this));
+                _ph[0].A = Physics.FindAngle(_ph[0].P, e.GetPosition(this));
         }
     }
 }

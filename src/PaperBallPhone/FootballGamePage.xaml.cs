@@ -104,8 +104,8 @@ namespace PaperBallPhone
             _pl1 = _cleanPlay.CopyPlay(Globals.LineOfScrimmage, true);
             // The opponent lines up 90 pixels past the line of scrimmage, mirrored, using a random
             // play from the playbook.
-            _pl2 = _playBook.GRP().CopyPlay(Globals.LineOfScrimmage + 90, false);
-            _ph = new Phyisic();
+            _pl2 = _playBook.GetRandomPlay().CopyPlay(Globals.LineOfScrimmage + 90, false);
+            _ph = new Physics();
             _ph.AddRange(_pl1);
             _ph.AddRange(_pl2);
 
@@ -138,10 +138,10 @@ namespace PaperBallPhone
             {
             // Collisions are resolved every frame, but drive forces are applied only after editing
             // ends and a play is pending.
-            _ph.J();
+            _ph.ResolveCollisions();
             if (!Globals.EditMode && isP)
                 {
-                _ph.DF();
+                _ph.ApplyDriveForces();
                 Globals.LineOfScrimmage = (int) _ball.P.X;
                 isP = false;
                 // A touchdown is scored past X 1350 going toward higher X, or below X 150 going
@@ -235,7 +235,7 @@ namespace PaperBallPhone
             {
             // Tackle test: any opposing player overlapping the ball carrier.
             foreach (Player p in _ph.Where(p => p.IsHomeTeam != _ball.IsHomeTeam)
-                .Where(p => _ph.IsH(_ball, p)))
+                .Where(p => _ph.IsHit(_ball, p)))
                 {
                 return true;
                 }
@@ -252,7 +252,7 @@ namespace PaperBallPhone
         readonly Canvas _phC = new Canvas();
         int _secL = 28;
         bool _posH = true;
-        Phyisic _ph = new Phyisic();
+        Physics _ph = new Physics();
 
         Player _ball = new Player();
         Player _pC = new Player();

@@ -16,7 +16,7 @@ namespace PaperBallPhone
     {
     public partial class StartPage
         {
-        Phyisic ph;
+        Physics ph;
 
         public StartPage()
             {
@@ -30,7 +30,7 @@ namespace PaperBallPhone
             // leave them changed.
             Globals.LineOfScrimmage = 900;
             Globals.EditMode = false;
-            ph = new Phyisic();
+            ph = new Physics();
             // Both sides run the default play, 80 and 1400 pixels along X, as a background demo.
             ph.AddRange(Play.DefaultPlay.CopyPlay(80, true));
             ph.AddRange(Play.DefaultPlay.CopyPlay(1400, false));
@@ -38,8 +38,8 @@ namespace PaperBallPhone
             // The demo steps until the page is left.
             EventHandler demo = (s, ea) =>
                 {
-                    ph.J();
-                    ph.DF();
+                    ph.ResolveCollisions();
+                    ph.ApplyDriveForces();
                 };
             CompositionTarget.Rendering += demo;
             Unloaded += (s, ea) => CompositionTarget.Rendering -= demo;

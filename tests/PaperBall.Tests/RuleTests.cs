@@ -41,9 +41,9 @@ namespace PaperBall.Tests
             Assert.All(play.Skip(1), p => Assert.Equal(0, p.UI));
             Assert.All(play, p => Assert.True(p.P.X <= 0 && p.P.X >= -400 && p.P.Y >= 100 && p.P.Y <= 500 && p.A == 90));
             Assert.Equal(5, play.Count(p => p.P.X == 0));
-            var ph = new Phyisic();
+            var ph = new Physics();
             ph.AddRange(play);
-            Assert.DoesNotContain(ph, p1 => ph.Any(p2 => ph.IsH(p1, p2)));
+            Assert.DoesNotContain(ph, p1 => ph.Any(p2 => ph.IsHit(p1, p2)));
         }
 
         [Fact]
@@ -61,7 +61,7 @@ namespace PaperBall.Tests
         {
             var second = new Play();
             var book = new PlayBook { new Play(), second };
-            Assert.Contains(Enumerable.Range(0, 300).Select(i => book.GRP()), p => p == second);
+            Assert.Contains(Enumerable.Range(0, 300).Select(i => book.GetRandomPlay()), p => p == second);
         }
 
         [Fact]
@@ -69,21 +69,21 @@ namespace PaperBall.Tests
         {
             var right = new Player { P = new Point(0, 0), A = 90 };
             var up = new Player { P = new Point(500, 500), A = 0, F = 4 };
-            var ph = new Phyisic { right, up };
-            ph.DF();
+            var ph = new Physics { right, up };
+            ph.ApplyDriveForces();
             Assert.Equal(3, right.P.X, 6);
             Assert.Equal(0, right.P.Y, 6);
             Assert.Equal(498, up.P.Y, 6);
-            Assert.False(ph.IsH(right, right));
+            Assert.False(ph.IsHit(right, right));
 
             var a = new Player { P = new Point(0, 0) };
             var b = new Player { P = new Point(50, 0) };
-            ph = new Phyisic { a, b };
-            Assert.True(ph.IsH(a, b));
-            ph.J();
+            ph = new Physics { a, b };
+            Assert.True(ph.IsHit(a, b));
+            ph.ResolveCollisions();
             Assert.Equal(-20, a.P.X, 6);
             Assert.Equal(70, b.P.X, 6);
-            Assert.False(ph.IsH(a, b));
+            Assert.False(ph.IsHit(a, b));
         }
 
         [Fact]
