@@ -19,15 +19,15 @@ namespace PaperBallPhone
         {
             // A new transform every frame replaces any transform set elsewhere.
             RotateTransform rt = new RotateTransform();
-            rt.Angle = P.A;
+            rt.Angle = Player.A;
             this.RenderTransform = rt;
             base.UpdateUI();
         }
 
-        protected override void MyMM(Point p)
+        protected override void OnDrag(Point p)
         {
             // Dragging an arrow changes only the angle, never the position.
-            P.A = Physics.FindAngle(P.P, p);
+            Player.A = Physics.FindAngle(Player.P, p);
         }
     }
 }

@@ -11,21 +11,21 @@ namespace PaperBallPhone
 {
     public class BaseUnitUI : UserControl
     {
-        public bool _isMD;
-        public Player P;
-        public UIElement PC;
+        public bool _isMouseDown;
+        public Player Player;
+        public UIElement Container;
 
         public BaseUnitUI(Player p, UIElement pa)
         {
-            P = p;
-            PC = pa;
+            Player = p;
+            Container = pa;
             // Every instance built this way repositions itself on every rendered frame until it leaves the screen.
             EventHandler u = new EventHandler((s, e) => { UpdateUI(); });
             CompositionTarget.Rendering += u;
             Unloaded += (s, e) => CompositionTarget.Rendering -= u;
         }
         /// <summary>
-        /// This form leaves P null and never subscribes UpdateUI.
+        /// This form leaves Player null and never subscribes UpdateUI.
         /// </summary>
         public BaseUnitUI()
         {
@@ -34,18 +34,18 @@ namespace PaperBallPhone
         {
             // The clamped point is written back into the player, so the model itself stays in the
             // zone, not only the drawn position.
-            this.P.P = R(this.P.P);
-            SetValue(Canvas.LeftProperty, P.P.X);
-            SetValue(Canvas.TopProperty, P.P.Y);
+            this.Player.P = ClampToZone(this.Player.P);
+            SetValue(Canvas.LeftProperty, Player.P.X);
+            SetValue(Canvas.TopProperty, Player.P.Y);
             // A larger Y draws on top. Y is truncated to an int.
-            SetValue(Canvas.ZIndexProperty,(int) P.P.Y);
+            SetValue(Canvas.ZIndexProperty,(int) Player.P.Y);
 
         }
 
-        public Point R(Point p)
+        public Point ClampToZone(Point p)
         {
             // Clamping applies only to home units, and only in edit mode.
-            if (Globals.EditMode && this.P.IsHomeTeam)
+            if (Globals.EditMode && this.Player.IsHomeTeam)
             {
                 // The zone is 400 by 400: X from 400 behind the line of scrimmage to the line, Y
                 // from 100 to 500. For example, a line at 800 gives X 400 to 800.
@@ -58,9 +58,9 @@ namespace PaperBallPhone
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
-            if(Globals.EditMode && this.P.IsHomeTeam)
+            if(Globals.EditMode && this.Player.IsHomeTeam)
             {
-                _isMD = true;
+                _isMouseDown = true;
                 // Capture keeps moves arriving even after the finger leaves the control.
                 CaptureMouse();
             }
@@ -69,20 +69,21 @@ namespace PaperBallPhone
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             // Runs for every unit, including ones that never captured.
-            _isMD = false;
+            _isMouseDown = false;
             ReleaseMouseCapture();
             base.OnMouseLeftButtonUp(e);
         }
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (_isMD)
+            if (_isMouseDown)
             {
-                // Points are taken relative to PC. A null PC gives root-relative points.
-                MyMM(e.GetPosition(this.PC));
+                // Points are taken relative to Container. A null Container gives root-relative
+                // points.
+                OnDrag(e.GetPosition(this.Container));
             }
             base.OnMouseMove(e);
         }
-        protected virtual void MyMM(Point p)
+        protected virtual void OnDrag(Point p)
         {
         }
     }

@@ -33,10 +33,10 @@ namespace PaperBallPhone
         }
 
 
-        protected override void MyMM(Point p)
+        protected override void OnDrag(Point p)
         {
-            // Dragging moves the player, clamped to the setup zone by R.
-            this.P.P = R(p);
+            // Dragging moves the player, clamped to the setup zone.
+            this.Player.P = ClampToZone(p);
         }
     }
 }

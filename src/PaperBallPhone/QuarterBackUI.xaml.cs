@@ -30,10 +30,10 @@ namespace PaperBallPhone
         {
             InitializeComponent();
         }
-        protected override void MyMM(Point p)
+        protected override void OnDrag(Point p)
         {
-            // Dragging moves the quarterback, clamped to the setup zone by R.
-            this.P.P = R(p);
+            // Dragging moves the quarterback, clamped to the setup zone.
+            this.Player.P = ClampToZone(p);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace PaperBall.Tests
         {
             NewGame();
             Phone.Do("tap Referee");
-            var players = Phone.Screen().OfType<BaseUnitUI>().Where(u => u is FBPlayerUI || u is QuarterBackUI).Select(u => u.P).ToList();
+            var players = Phone.Screen().OfType<BaseUnitUI>().Where(u => u is FBPlayerUI || u is QuarterBackUI).Select(u => u.Player).ToList();
             Assert.Equal(22, players.Count);
             Assert.All(players.Where(p => p.IsHomeTeam), p => Assert.True(p.P.X <= Globals.LineOfScrimmage));
             Assert.Equal(Globals.LineOfScrimmage + 90 + 150, AwayLead.P.X);
@@ -67,15 +67,15 @@ namespace PaperBall.Tests
             Phone.Do("frames 1");
             // The field is shown from X 500 (Globals.LineOfScrimmage - 400) at the screen's left edge.
             Phone.Do("drag FBPlayerUI 1 300 250");
-            Assert.Equal(new Point(800, 250), Find<FBPlayerUI>(1).P.P);
+            Assert.Equal(new Point(800, 250), Find<FBPlayerUI>(1).Player.P);
             Phone.Do("drag FBPlayerUI 1 600 -50");
-            Assert.Equal(new Point(900, 100), Find<FBPlayerUI>(1).P.P);
+            Assert.Equal(new Point(900, 100), Find<FBPlayerUI>(1).Player.P);
             Phone.Do("drag ArrowUI 1 250 100");
-            Assert.Equal(0, Find<ArrowUI>(1).P.A, 6);
-            Point away = Find<FBPlayerUI>(11).P.P;
+            Assert.Equal(0, Find<ArrowUI>(1).Player.A, 6);
+            Point away = Find<FBPlayerUI>(11).Player.P;
             Phone.Do("drag FBPlayerUI 11 300 250");
-            Assert.False(Find<FBPlayerUI>(11).P.IsHomeTeam);
-            Assert.Equal(away, Find<FBPlayerUI>(11).P.P);
+            Assert.False(Find<FBPlayerUI>(11).Player.IsHomeTeam);
+            Assert.Equal(away, Find<FBPlayerUI>(11).Player.P);
         }
 
         [Fact]

@@ -37,8 +37,8 @@ namespace PaperBall.Tests
             return (T)Phone.Find(typeof(T).Name, n);
         }
 
-        protected Player HomeLead => Phone.Screen().OfType<QuarterBackUI>().First(u => u.P.IsHomeTeam).P;
-        protected Player AwayLead => Phone.Screen().OfType<QuarterBackUI>().First(u => !u.P.IsHomeTeam).P;
+        protected Player HomeLead => Phone.Screen().OfType<QuarterBackUI>().First(u => u.Player.IsHomeTeam).Player;
+        protected Player AwayLead => Phone.Screen().OfType<QuarterBackUI>().First(u => !u.Player.IsHomeTeam).Player;
 
         // From the start page to the game page.
         protected void NewGame()

@@ -92,13 +92,13 @@ namespace PaperBall.Tests
             NewGame();
             Phone.Do("tap Referee");
             var home = Find<FBPlayerUI>(1);
-            Assert.Equal(new Point(700, 300), home.R(new Point(700, 300)));
-            Assert.Equal(new Point(900, 100), home.R(new Point(2000, -50)));
-            Assert.Equal(new Point(500, 500), home.R(new Point(0, 900)));
+            Assert.Equal(new Point(700, 300), home.ClampToZone(new Point(700, 300)));
+            Assert.Equal(new Point(900, 100), home.ClampToZone(new Point(2000, -50)));
+            Assert.Equal(new Point(500, 500), home.ClampToZone(new Point(0, 900)));
             var away = Find<FBPlayerUI>(11);
-            Assert.Equal(new Point(2000, -50), away.R(new Point(2000, -50)));
+            Assert.Equal(new Point(2000, -50), away.ClampToZone(new Point(2000, -50)));
             Globals.EditMode = false;
-            Assert.Equal(new Point(2000, -50), home.R(new Point(2000, -50)));
+            Assert.Equal(new Point(2000, -50), home.ClampToZone(new Point(2000, -50)));
         }
 
         [Fact]
@@ -108,7 +108,7 @@ namespace PaperBall.Tests
             Phone.Do("tap Referee");
             var game = Find<FootballGamePage>();
             Assert.False(game.IsT());
-            Find<FBPlayerUI>(1).P.P = new Point(HomeLead.P.X + 10, HomeLead.P.Y);
+            Find<FBPlayerUI>(1).Player.P = new Point(HomeLead.P.X + 10, HomeLead.P.Y);
             Assert.False(game.IsT());
             AwayLead.P = new Point(HomeLead.P.X - 10, HomeLead.P.Y);
             Assert.True(game.IsT());
