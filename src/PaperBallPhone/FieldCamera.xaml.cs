@@ -11,7 +11,7 @@ namespace PaperBallPhone
     public partial class FieldCamera : UserControl
     {
         Physics _ph = new Physics();
-        Canvas _a = new Canvas();
+        Canvas _arrows = new Canvas();
         /// <summary>
         /// Starts at the line of scrimmage as read when this control is built.
         /// </summary>
@@ -25,16 +25,17 @@ namespace PaperBallPhone
             InitializeComponent();
             _ph = ph;
 
-            LayoutRoot.Children.Add(_a);
+            LayoutRoot.Children.Add(_arrows);
 
-            CompositionTarget.Rendering += new EventHandler(c);
-            Unloaded += (s, e) => CompositionTarget.Rendering -= c;
-            this.MouseMove += new MouseEventHandler(g);
+            CompositionTarget.Rendering += new EventHandler(CompositionTarget_Rendering);
+            Unloaded += (s, e) => CompositionTarget.Rendering -= CompositionTarget_Rendering;
+            this.MouseMove += new MouseEventHandler(FieldCamera_MouseMove);
 
             foreach (Player p in _ph)
             {
-                // Arrows live in the _a canvas, so their ZIndex orders them only among themselves.
-                if (p.IsHomeTeam) _a.Children.Add(new ArrowUI(p, this));
+                // Arrows live in the _arrows canvas, so their ZIndex orders them only among
+                // themselves.
+                if (p.IsHomeTeam) _arrows.Children.Add(new ArrowUI(p, this));
                     switch (p.UI)
                 {
 
@@ -55,7 +56,7 @@ namespace PaperBallPhone
             }
             LayoutRoot.Children.Add(new BallUI(ball));
         }
-        void c(object s, EventArgs e)
+        void CompositionTarget_Rendering(object s, EventArgs e)
         {
             // Eases toward the line of scrimmage by 5 per frame. For example, a gap of 100 closes in
             // 20 frames.
@@ -69,7 +70,7 @@ namespace PaperBallPhone
             // Shifts the field so that X = cam appears 400 px from the left edge.
             SetValue(Canvas.LeftProperty, (double) (- cam + 400));
         }
-        void g(object s, MouseEventArgs e)
+        void FieldCamera_MouseMove(object s, MouseEventArgs e)
         {
             // Outside edit mode, moving over the field sets the angle of the first player only.
             if (_ph.Count > 0 && !Globals.EditMode)

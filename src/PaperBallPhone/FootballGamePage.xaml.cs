@@ -18,7 +18,7 @@ namespace PaperBallPhone
         int _poA;
         Play _pl1;
         Play _pl2;
-        bool isP;
+        bool isPlayPending;
 
         public FootballGamePage()
             {
@@ -43,19 +43,19 @@ namespace PaperBallPhone
                 .Children
                 .Add(new FieldCamera(_ph, _ball));
 
-            PlS("Ready! Set! Go!");
+            ShowReferee("Ready! Set! Go!");
 
-            CompositionTarget.Rendering += (CTR);
+            CompositionTarget.Rendering += CompositionTarget_Rendering;
             // Leaving the page, by the referee or the Back key, stops its frames and its clock.
             Unloaded += (s, e) =>
                 {
-                    CompositionTarget.Rendering -= CTR;
+                    CompositionTarget.Rendering -= CompositionTarget_Rendering;
                     _dt.Stop();
                 };
             }
 
 
-        void PlS(string s)
+        void ShowReferee(string s)
             {
             // Yards gained since the last first down, at 10 pixels per yard; the sign flips when
             // the away side has the ball, since it drives toward lower X.
@@ -72,11 +72,11 @@ namespace PaperBallPhone
                 };
             // When the referee message is tapped, a new play is set up, or the start page is shown
             // once the clock has run out.
-            referee.Clicked += sMLBD;
+            referee.Clicked += referee_Clicked;
             LayoutRoot.Children.Add(referee);
             }
 
-        void sMLBD(object s, EventArgs e)
+        void referee_Clicked(object s, EventArgs e)
             {
             if (_secL < 1)
                 {
@@ -84,23 +84,23 @@ namespace PaperBallPhone
                 }
             else
                 {
-                SU();
+                SetUpPlay();
                 }
             }
 
 
-        void SU()
+        void SetUpPlay()
             {
             var runPlay = new MessageBoxPurple
                 {
                     Text = "Run Play"
                 };
-            runPlay.Clicked += pMLBD;
+            runPlay.Clicked += runPlay_Clicked;
             canvasRunPlayPlaceHolder.Children.Add(runPlay);
             Globals.EditMode = true;
             // Marks a play as pending so the rendering handler checks the result once editing
             // ends.
-            isP = true;
+            isPlayPending = true;
             _pl1 = _cleanPlay.CopyPlay(Globals.LineOfScrimmage, true);
             // The opponent lines up 90 pixels past the line of scrimmage, mirrored, using a random
             // play from the playbook.
@@ -119,7 +119,7 @@ namespace PaperBallPhone
             }
 
 
-        void pMLBD(object s, EventArgs e)
+        void runPlay_Clicked(object s, EventArgs e)
             {
             // The play is stored relative to the line of scrimmage so it can be placed again at
             // any field position.
@@ -134,16 +134,16 @@ namespace PaperBallPhone
             _pl1[0].F *= 1.3;
             }
 
-        void CTR(object s, EventArgs e)
+        void CompositionTarget_Rendering(object s, EventArgs e)
             {
             // Collisions are resolved every frame, but drive forces are applied only after editing
             // ends and a play is pending.
             _ph.ResolveCollisions();
-            if (!Globals.EditMode && isP)
+            if (!Globals.EditMode && isPlayPending)
                 {
                 _ph.ApplyDriveForces();
                 Globals.LineOfScrimmage = (int) _ball.P.X;
-                isP = false;
+                isPlayPending = false;
                 // A touchdown is scored past X 1350 going toward higher X, or below X 150 going
                 // the other way.
                 if (_posH && Globals.LineOfScrimmage > 1350
@@ -151,7 +151,7 @@ namespace PaperBallPhone
                     {
                     TD();
                     }
-                else if (_ball.P.Y < 100 || _ball.P.Y > 500 || IsT())
+                else if (_ball.P.Y < 100 || _ball.P.Y > 500 || IsTackled())
                     {
                     int ySp = (int) (Globals.LineOfScrimmage - _lFromDown)/10;
                     if (!_posH)
@@ -173,7 +173,7 @@ namespace PaperBallPhone
                             }
                         else
                             {
-                            PlS("Down!");
+                            ShowReferee("Down!");
                             }
                         }
                     // The result appears only when a play ends and the clock has run out; a tie
@@ -189,7 +189,7 @@ namespace PaperBallPhone
                 else
                     {
                     // Otherwise the play continues into the next frame.
-                    isP = true;
+                    isPlayPending = true;
                     }
                 }
 
@@ -211,9 +211,8 @@ namespace PaperBallPhone
             Globals.LineOfScrimmage = 800;
             _lFromDown = Globals.LineOfScrimmage;
             _posH = !_posH;
-            _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
-            PlS("Touch Down!");
+            ShowReferee("Touch Down!");
             }
 
         void TO()
@@ -221,17 +220,17 @@ namespace PaperBallPhone
             _posH = !_posH;
             _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
-            PlS("Turn Over");
+            ShowReferee("Turn Over");
             }
 
         void FD()
             {
             _lFromDown = Globals.LineOfScrimmage;
             _d = 1;
-            PlS("First Down!");
+            ShowReferee("First Down!");
             }
 
-        public bool IsT()
+        public bool IsTackled()
             {
             // Tackle test: any opposing player overlapping the ball carrier.
             foreach (Player p in _ph.Where(p => p.IsHomeTeam != _ball.IsHomeTeam)

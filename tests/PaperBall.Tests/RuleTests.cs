@@ -107,11 +107,11 @@ namespace PaperBall.Tests
             NewGame();
             Phone.Do("tap Referee");
             var game = Find<FootballGamePage>();
-            Assert.False(game.IsT());
+            Assert.False(game.IsTackled());
             Find<FBPlayerUI>(1).Player.P = new Point(HomeLead.P.X + 10, HomeLead.P.Y);
-            Assert.False(game.IsT());
+            Assert.False(game.IsTackled());
             AwayLead.P = new Point(HomeLead.P.X - 10, HomeLead.P.Y);
-            Assert.True(game.IsT());
+            Assert.True(game.IsTackled());
         }
 
         [Fact]
