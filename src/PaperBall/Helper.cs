@@ -26,8 +26,7 @@ namespace PaperBall
             // A missing entry returns null here, so reading i.Stream then fails.
             StreamResourceInfo i = Application.GetResourceStream(zip, uri);
             XmlSerializer zipSerializer = new XmlSerializer(typeof(T));
-            T res = (T)zipSerializer.Deserialize(i.Stream);
-            return res;
+            return (T)zipSerializer.Deserialize(i.Stream);
         }
         
 
@@ -47,9 +46,7 @@ namespace PaperBall
             StringReader sr = new StringReader(s);
             XmlSerializer deserializer = new XmlSerializer(typeof(T));
 
-            T res = (T)deserializer.Deserialize(sr);
-
-            return res;
+            return (T)deserializer.Deserialize(sr);
         }
 
 

@@ -19,9 +19,8 @@ namespace PaperBallPhone2
 
         void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
-            Canvas c = Globals.GetRoot();
             // The shared root canvas is hosted here, and pages swap inside it.
-            this.LayoutRoot.Children.Add(c);
+            this.LayoutRoot.Children.Add(Globals.GetRoot());
             Globals.SwitchPage(new StartPage());
         }
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
